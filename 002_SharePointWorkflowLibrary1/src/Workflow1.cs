@@ -110,10 +110,8 @@ namespace SharePointWorkflowLibrary1
         // <param name="strText">String to be written into the file.</param>
         private void FileWriter(string strText)
         {
-            // OpenOrCreate starts writing at offset 0 without truncating. Text shorter than the
-            // earlier content leaves the old trailing bytes in place, and each call replaces the
-            // start of the file rather than appending.
-            FileStream f = new FileStream(@"C:\Sending.txt", FileMode.OpenOrCreate, FileAccess.Write);
+            // Each call appends one line, so the file keeps the trace of every message.
+            FileStream f = new FileStream(@"C:\Sending.txt", FileMode.Append, FileAccess.Write);
             StreamWriter sw = new StreamWriter(f);
             sw.WriteLine(strText);
             sw.Close();
@@ -218,9 +216,8 @@ namespace SharePointWorkflowLibrary1
             }
             catch (Exception e)
             {
-                // Like FileWriter, this overwrites from the start of the file without truncating,
-                // so only the latest message is reliable.
-                FileStream f = new FileStream(@"C:\sample.txt", FileMode.OpenOrCreate, FileAccess.Write);
+                // Like FileWriter, this appends the message to the file.
+                FileStream f = new FileStream(@"C:\sample.txt", FileMode.Append, FileAccess.Write);
                 StreamWriter sw = new StreamWriter(f);
                 sw.WriteLine(e.Message.ToString());
                 sw.Close();
@@ -299,7 +296,7 @@ namespace SharePointWorkflowLibrary1
 
                     // Saves the flattened form XML before the database call, so the last form
                     // processed can be inspected even when the save fails.
-                    FileStream f = new FileStream(@"C:\Log2.xml", FileMode.OpenOrCreate, FileAccess.Write);
+                    FileStream f = new FileStream(@"C:\Log2.xml", FileMode.Create, FileAccess.Write);
                     StreamWriter sw = new StreamWriter(f);
                     sw.WriteLine(mystring.ToString());
                     sw.Close();
