@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Workflow.Activities;
+using SharePointWorkflowLibrary1;
+using Xunit;
+
+public class WorkflowTests
+{
+    const string Trace = @"C:\Sending.txt";
+    static readonly string Account = Environment.UserDomainName + "\\" + Environment.UserName;
+
+    // Runs Workflow1 through the example host: the example form under a name of its own, then the same form with the
+    // approval choice set.
+    static StateMachineWorkflowInstance Run(string name, string approval)
+    {
+        string submitted = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EnrollmentForm.xml")).Replace("Ann Example", name);
+        string first = Path.GetTempFileName(), second = Path.GetTempFileName();
+        File.WriteAllText(first, submitted);
+        File.WriteAllText(second, submitted.Replace(">Pending<", ">" + approval + "<"));
+        File.Delete(Trace);
+        return Program.Run(first, second);
+    }
+
+    [Fact]
+    public void ApprovedFormIsStored()
+    {
+        string name = Guid.NewGuid().ToString("N");
+        Assert.True(Run(name, "Approved").Completed);
+        Assert.Equal("1 Main St,Springfield,WA,98000|ann@example.org|555-0100|1980-05-06|Female|" + Account + "|Married|No|5'10\"|150|120|80|190|55|Walk more|Wellness|High|2026-12-01",
+            Db.Exec("SELECT CONCAT_WS('|', Address, Email, Phone, DOB, Gender, AccountName, MaritalStatus, isPregnant, Height, Weight, " +
+                    "SystolicBP, DiastolicBP, TotalChol, HDLChol, Motivation, `Group`, Priority, DateModified) FROM Enrollment WHERE Name = @p0", name));
+        Assert.Equal(new[] { "Workflow Activated", "Member Info Activity Reached", Account, "Workflow Changed", "Intermediate State Code Activity Reached" },
+            File.ReadAllLines(Trace));
+    }
+
+    [Fact]
+    public void RejectedFormIsNotStored()
+    {
+        string name = Guid.NewGuid().ToString("N");
+        Assert.True(Run(name, "Rejected").Completed);
+        Assert.Equal(0L, Db.Exec("SELECT COUNT(*) FROM Enrollment WHERE Name = @p0", name));
+        Assert.Equal("Form Rejected", File.ReadAllLines(Trace)[4]);
+    }
+
+    [Fact]
+    public void GetValueFromStringReadsTheFirstElement()
+    {
+        var workflow = new Workflow1();
+        Assert.Equal("Ann", workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtName>Ann</my:txtName><my:txtName>Bob</my:txtName>", 12));
+        Assert.Equal("", workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtName></my:txtName>", 12));
+        Assert.Throws<ArgumentOutOfRangeException>(() => workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtCity>x</my:txtCity>", 12));
+    }
+}
