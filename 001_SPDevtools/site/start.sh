@@ -10,7 +10,7 @@ mkdir -p "$run"
 dotnet publish "$site/../SPDevtools.csproj" -o "$site/bin" --nologo -v q
 "$site/../setup-db.sh"
 [ -f "$run/nginx.pid" ] && nginx -c "$run/nginx.conf" -s stop 2>/dev/null || true
-pkill -f "fastcgi-mono-server4.exe /applications=/:$site" || true
+pkill -f "fastcgi-mono-server4.exe .*/socket=tcp:127.0.0.1:$FASTCGI_PORT" || true
 sleep 1
 setsid fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$FASTCGI_PORT > "$run/fastcgi.log" 2>&1 &
 sed -e "s|@PORT@|$PORT|; s|@FASTCGI_PORT@|$FASTCGI_PORT|; s|@SITE@|$site|; s|@RUN@|$run|" "$site/nginx.conf" > "$run/nginx.conf"
