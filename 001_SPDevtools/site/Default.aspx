@@ -1,4 +1,5 @@
 <%@ Page Language="C#" %>
+<%-- Stand-in for the SharePoint page that hosts the four web parts. --%>
 <%@ Register Assembly="SPDevtools" Namespace="ActivityLogging" TagPrefix="webparts" %>
 <%@ Register Assembly="SPDevtools" Namespace="HealthPrescription" TagPrefix="webparts" %>
 <%@ Register Assembly="SPDevtools" Namespace="Vital" TagPrefix="webparts" %>

@@ -25,7 +25,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         readonly string connectionString;
         readonly DbProviderFactory factory;
 
-        public Database(string connectionString, DbProviderFactory factory)
+        internal Database(string connectionString, DbProviderFactory factory)
         {
             this.connectionString = connectionString;
             this.factory = factory;
