@@ -75,24 +75,16 @@ public class WebPartTests
         }
     }
 
-    [Fact]
-    public void VitalShowsOnlyTheMembersReadings()
+    [Theory]
+    [InlineData("Vital.Vital", "Vital (AccountName, VitalName, Reading, TakenOn)", "VitalName")]
+    [InlineData("HealthPrescription.HealthPrescription", "Prescription (AccountName, Medicine, Dosage, PrescribedOn)", "Medicine")]
+    public void GridShowsOnlyTheMembersRows(string partType, string table, string header)
     {
         string user = Db.NewUser(), other = Db.NewUser();
-        Db.Exec("INSERT INTO Vital (AccountName, VitalName, Reading, TakenOn) VALUES (@p0, 'Pulse', '72', '2026-01-02'), (@p1, 'Pulse', '99', '2026-01-02')", user, other);
-        var html = Render("Vital.Vital", user);
-        InOrder(html, "<th", "VitalName", "<td>Pulse</td><td>72</td>");
-        Assert.DoesNotContain("99", html);
-    }
-
-    [Fact]
-    public void HealthPrescriptionShowsOnlyTheMembersPrescriptions()
-    {
-        string user = Db.NewUser(), other = Db.NewUser();
-        Db.Exec("INSERT INTO Prescription (AccountName, Medicine, Dosage, PrescribedOn) VALUES (@p0, 'Aspirin', '1 daily', '2026-01-02'), (@p1, 'Ibuprofen', '2 daily', '2026-01-02')", user, other);
-        var html = Render("HealthPrescription.HealthPrescription", user);
-        InOrder(html, "<th", "Medicine", "<td>Aspirin</td><td>1 daily</td>");
-        Assert.DoesNotContain("Ibuprofen", html);
+        Db.Exec("INSERT INTO " + table + " VALUES (@p0, 'mine', '1', '2026-01-02'), (@p1, 'theirs', '2', '2026-01-02')", user, other);
+        var html = Render(partType, user);
+        InOrder(html, "<th", header, "<td>mine</td><td>1</td><td>2026-01-02</td>");
+        Assert.DoesNotContain("theirs", html);
     }
 
     [Fact]
