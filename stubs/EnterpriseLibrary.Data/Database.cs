@@ -53,7 +53,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         public DataSet ExecuteDataSet(DbCommand command)
         {
             DataSet dataSet = new DataSet();
-            using (DbConnection connection = Open(command))
+            using (Open(command))
             using (DbDataAdapter adapter = factory.CreateDataAdapter())
             {
                 adapter.SelectCommand = command;
