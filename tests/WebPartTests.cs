@@ -31,15 +31,19 @@ public class PageHost : MarshalByRefObject
     // Serves a page holding the web part to the signed-in user and returns the HTML.
     public string Render(string partType, string user) => Process(partType, user, out _);
 
-    // Serves ActivityLogging, then posts back its form as the browser would: the activity chosen, the units typed
-    // and the Log button raised.
+    // Serves ActivityLogging, then posts back its form as the browser would: the activity chosen (none from an empty
+    // list), the units typed and the Log button raised.
     public void Log(string user, string activity, string units)
     {
         Process("ActivityLogging.ActivityLogging", user, out Control part);
         var list = part.Controls.OfType<DropDownList>().Single();
         var box = part.Controls.OfType<TextBox>().Single();
-        var form = new NameValueCollection { { list.UniqueID, list.Items.FindByText(activity).Value }, { box.UniqueID, units } };
-        ((IPostBackDataHandler)list).LoadPostData(list.UniqueID, form);
+        var form = new NameValueCollection { { box.UniqueID, units } };
+        if (activity != null)
+        {
+            form.Add(list.UniqueID, list.Items.FindByText(activity).Value);
+            ((IPostBackDataHandler)list).LoadPostData(list.UniqueID, form);
+        }
         ((IPostBackDataHandler)box).LoadPostData(box.UniqueID, form);
         ((IPostBackEventHandler)part.Controls.OfType<Button>().Single()).RaisePostBackEvent(null);
     }
@@ -122,6 +126,10 @@ public class WebPartTests
 
         Host.Log(user, "Swimming", "45");
         Assert.Equal("Swimming|45", Db.Exec("SELECT CONCAT(ActivityType, '|', ActivityUnits) FROM LogActivity WHERE AccountName = @p0", user));
+
+        string none = Db.NewUser();
+        Host.Log(none, null, "10");
+        Assert.Null(Db.Exec("SELECT ActivityUnits FROM LogActivity WHERE AccountName = @p0", none));
     }
 
     [TargetList("6f1c2b3a-0000-4000-8000-000000000001")]

@@ -74,9 +74,9 @@ namespace ActivityLogging
         {
 
             // Sends the selected item's text, not its ActivityId value, as @ActivityType.
-            // SelectedItem is null when the list is empty, so this throws if the user has no
-            // activities.
-            LogActivity(dpl.SelectedItem.Text, txt.Text, this.Page.User.Identity.Name.ToString());
+            // SelectedItem is null when the list is empty: a user with no activities logs nothing.
+            if (dpl.SelectedItem != null)
+                LogActivity(dpl.SelectedItem.Text, txt.Text, this.Page.User.Identity.Name.ToString());
 
             Button lcButton = (Button)sender;
 
