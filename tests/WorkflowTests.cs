@@ -7,10 +7,9 @@ using Xunit;
 public class WorkflowTests
 {
     const string Trace = @"C:\Sending.txt";
-    static readonly string Account = Environment.UserDomainName + "\\" + Environment.UserName;
 
-    // Runs Workflow1 through the example host: the example form under a name of its own, then the same form with the
-    // approval choice set.
+    // Runs Workflow1 through the example host: the example form under a name of its own, submitted by CONTOSO\<name>,
+    // then the same form with the approval choice set.
     static StateMachineWorkflowInstance Run(string name, string approval)
     {
         string submitted = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EnrollmentForm.xml")).Replace("Ann Example", name);
@@ -18,18 +17,18 @@ public class WorkflowTests
         File.WriteAllText(first, submitted);
         File.WriteAllText(second, submitted.Replace(">Pending<", ">" + approval + "<"));
         File.Delete(Trace);
-        return Program.Run(first, second);
+        return Program.Run(first, second, "CONTOSO\\" + name);
     }
 
     [Fact]
     public void ApprovedFormIsStored()
     {
-        string name = Guid.NewGuid().ToString("N");
+        string name = Guid.NewGuid().ToString("N"), account = "CONTOSO\\" + name;
         Assert.True(Run(name, "Approved").Completed);
-        Assert.Equal("1 Main St,Springfield,WA,98000|ann@example.org|555-0100|1980-05-06|Female|" + Account + "|Married|No|5'10\"|150|120|80|190|55|Walk more|Wellness|High|2026-12-01",
+        Assert.Equal("1 Main St,Springfield,WA,98000|ann@example.org|555-0100|1980-05-06|Female|" + account + "|Married|No|5'10\"|150|120|80|190|55|Walk more|Wellness|High|2026-12-01",
             Db.Exec("SELECT CONCAT_WS('|', Address, Email, Phone, DOB, Gender, AccountName, MaritalStatus, isPregnant, Height, Weight, " +
                     "SystolicBP, DiastolicBP, TotalChol, HDLChol, Motivation, `Group`, Priority, DateModified) FROM Enrollment WHERE Name = @p0", name));
-        Assert.Equal(new[] { "Workflow Activated", "Member Info Activity Reached", Account, "Workflow Changed", "Intermediate State Code Activity Reached" },
+        Assert.Equal(new[] { "Workflow Activated", "Member Info Activity Reached", account, "Workflow Changed", "Intermediate State Code Activity Reached" },
             File.ReadAllLines(Trace));
     }
 

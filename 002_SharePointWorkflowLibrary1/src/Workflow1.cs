@@ -53,7 +53,7 @@ namespace SharePointWorkflowLibrary1
         private Microsoft.SharePoint.WorkflowActions.OnWorkflowActivated onWorkflowActivated;
         private System.Workflow.Activities.StateActivity InitialState;
 
-        static string strUserName = null;
+        string strUserName = null;
         String str1 = null;
         String str2 = null;
         String str3 = null;
@@ -232,10 +232,8 @@ namespace SharePointWorkflowLibrary1
             // Runs on entry to MemberInfoRetrievalState, after which setIntermediateState moves
             // the workflow on to wait for item changes.
             FileWriter("Member Info Activity Reached");
-            // The field is static, so every workflow instance in this app domain shares the last
-            // value written. Environment values give the account of the running process, not
-            // necessarily the person who submitted the form.
-            strUserName = System.Environment.UserDomainName + "\\" + System.Environment.UserName;
+            // The account of the person who submitted the form, kept by this workflow instance.
+            strUserName = workflowProperties.Originator;
             FileWriter(strUserName);
         }
 

@@ -80,6 +80,8 @@ namespace Microsoft.SharePoint.Workflow
         public Guid WebId { get; set; }
         public Guid ListId { get; set; }
         public int ItemId { get; set; }
+        // The account of the user who started the workflow.
+        public string Originator { get; set; }
     }
 }
 
