@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.IO;
 using System.Workflow.Activities;
 using SharePointWorkflowLibrary1;
@@ -30,6 +31,13 @@ public class WorkflowTests
                     "SystolicBP, DiastolicBP, TotalChol, HDLChol, Motivation, `Group`, Priority, DateModified) FROM Enrollment WHERE Name = @p0", name));
         Assert.Equal(new[] { "Workflow Activated", "Member Info Activity Reached", account, "Workflow Changed", "Intermediate State Code Activity Reached" },
             File.ReadAllLines(Trace));
+    }
+
+    [Fact]
+    public void FailedSaveFaultsTheWorkflow()
+    {
+        // The name is too long for the Name column.
+        Assert.ThrowsAny<DbException>(() => Run(new string('a', 256), "Approved"));
     }
 
     [Fact]

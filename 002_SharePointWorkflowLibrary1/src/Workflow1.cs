@@ -167,8 +167,8 @@ namespace SharePointWorkflowLibrary1
             String str9, String str10, String str18, String str11, String str19, String str12, String str13,
             String str14, String str15, String str16, String str17, String strUserName, String str20, String str21,String str23)
         {
-            // Any failure in building or running the command is caught here. Only its message is
-            // written to a file, so the workflow carries on as if the save succeeded.
+            // Any failure in building or running the command is caught here. Its message is
+            // written to a file and the failure is thrown on, so the workflow does not complete.
             try
             {
                 // Joins the address parts with commas in form order: address, city, state, zip.
@@ -182,7 +182,7 @@ namespace SharePointWorkflowLibrary1
 
 
                 // "HealthcareDB" must name a connection in the Enterprise Library data
-                // configuration, otherwise CreateDatabase throws, and that is caught below.
+                // configuration, otherwise CreateDatabase throws, and that is logged below.
                 Database dbSharePoint = DatabaseFactory.CreateDatabase("HealthcareDB");
 
                 string storedProcedure = "usp_LogEnrollmentData";
@@ -222,6 +222,7 @@ namespace SharePointWorkflowLibrary1
                 sw.WriteLine(e.Message.ToString());
                 sw.Close();
                 f.Close();
+                throw;
             }
         }
         // <summary>
