@@ -7,7 +7,7 @@ using Xunit;
 
 public class WorkflowTests
 {
-    const string Trace = @"C:\Sending.txt";
+    const string Trace = @"C:\Sending.txt", RootFormCopy = @"C:\Log2.xml";
 
     // Runs Workflow1 through the example host: the example form under a name of its own, submitted by CONTOSO\<name>,
     // then the same form with the approval choice set.
@@ -18,6 +18,7 @@ public class WorkflowTests
         File.WriteAllText(first, submitted);
         File.WriteAllText(second, submitted.Replace(">Pending<", ">" + approval + "<"));
         File.Delete(Trace);
+        File.Delete(RootFormCopy);
         return Program.Run(first, second, "CONTOSO\\" + name);
     }
 
@@ -31,6 +32,9 @@ public class WorkflowTests
                     "SystolicBP, DiastolicBP, TotalChol, HDLChol, Motivation, `Group`, Priority, DateModified) FROM Enrollment WHERE Name = @p0", name));
         Assert.Equal(new[] { "Workflow Activated", "Member Info Activity Reached", account, "Workflow Changed", "Intermediate State Code Activity Reached" },
             File.ReadAllLines(Trace));
+        // The form copy is kept in the account's own folder, not the drive root.
+        Assert.False(File.Exists(RootFormCopy));
+        Assert.Contains(name, File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Log2.xml")));
     }
 
     [Fact]

@@ -294,8 +294,11 @@ namespace SharePointWorkflowLibrary1
                  
 
                     // Saves the flattened form XML before the database call, so the last form
-                    // processed can be inspected even when the save fails.
-                    FileStream f = new FileStream(@"C:\Log2.xml", FileMode.Create, FileAccess.Write);
+                    // processed can be inspected even when the save fails. It holds personal health
+                    // data, so it goes to the running account's own local application data folder.
+                    string strLogFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                    Directory.CreateDirectory(strLogFolder);
+                    FileStream f = new FileStream(Path.Combine(strLogFolder, "Log2.xml"), FileMode.Create, FileAccess.Write);
                     StreamWriter sw = new StreamWriter(f);
                     sw.WriteLine(mystring.ToString());
                     sw.Close();
