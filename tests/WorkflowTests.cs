@@ -60,5 +60,7 @@ public class WorkflowTests
         Assert.Equal("Ann", workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtName>Ann</my:txtName><my:txtName>Bob</my:txtName>", 12));
         Assert.Equal("", workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtName></my:txtName>", 12));
         Assert.Throws<ArgumentOutOfRangeException>(() => workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtCity>x</my:txtCity>", 12));
+        Assert.Equal("", workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtName /><my:txtCity>x</my:txtCity>", 12));
+        Assert.Equal("Walk & swim", workflow.GetValueFromString("<my:txtName>", "</my:txtName>", "<my:txtName>Walk &amp; swim</my:txtName>", 12));
     }
 }

@@ -124,17 +124,21 @@ namespace SharePointWorkflowLibrary1
         /// of strEndNode. intIndex must equal the length of strStartNode so the start tag is
         /// skipped. For example, "&lt;my:txtName&gt;" is 12 characters, so with
         /// "&lt;my:txtName&gt;Ann&lt;/my:txtName&gt;" the result is "Ann". Only the first match is
-        /// used. If either tag is absent, IndexOf returns -1 and Substring throws
-        /// ArgumentOutOfRangeException.
+        /// used. An empty element written as one self-closing tag, such as "&lt;my:txtName /&gt;",
+        /// gives an empty string. Otherwise, if either tag is absent, IndexOf returns -1 and
+        /// Substring throws ArgumentOutOfRangeException. The text is read back unescaped, so
+        /// "A &amp;amp; B" gives "A &amp; B".
         /// </summary>
         public string GetValueFromString(string strStartNode, string strEndNode, string XMLString, int intIndex)
         {
             int startindex = XMLString.IndexOf(strStartNode);
             int endIndex = XMLString.IndexOf(strEndNode);
+            if (startindex < 0 && XMLString.Contains(strStartNode.Replace(">", " />")))
+                return "";
             // Length = end tag position minus the first character after the start tag. An empty
             // element gives zero, which returns an empty string.
             string s2 = XMLString.Substring((startindex + intIndex), (endIndex - (startindex + intIndex)));
-            return s2;
+            return System.Net.WebUtility.HtmlDecode(s2);
         }
 
         // <summary>
