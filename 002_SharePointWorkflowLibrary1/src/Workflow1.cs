@@ -258,7 +258,7 @@ namespace SharePointWorkflowLibrary1
                     SPListItem listItem = web.Lists[workflowProperties.ListId].GetItemById(workflowProperties.ItemId);
                     SPFile file = listItem.File;
 
-                    XmlReader reader = XmlReader.Create((Stream)file.OpenBinaryStream());
+                    XmlReader reader = XmlReader.Create((Stream)file.OpenBinaryStream(), new XmlReaderSettings { CloseInput = true });
 
                     StringBuilder strBuild = new StringBuilder();
                     // ReadOuterXml consumes the whole element it is positioned on, so the root
@@ -270,6 +270,7 @@ namespace SharePointWorkflowLibrary1
                         strBuild.Append(reader.ReadOuterXml());
                         // Append all the XML to the string builder
                     }
+                    reader.Close();
                     String mystring = strBuild.ToString();
                     // Each offset below is the character count of its own start tag. Keep the two
                     // in step when renaming a field.
@@ -331,7 +332,7 @@ namespace SharePointWorkflowLibrary1
                     SPListItem listItem = web.Lists[workflowProperties.ListId].GetItemById(workflowProperties.ItemId);
                     SPFile file = listItem.File;
 
-                    XmlReader reader = XmlReader.Create((Stream)file.OpenBinaryStream());
+                    XmlReader reader = XmlReader.Create((Stream)file.OpenBinaryStream(), new XmlReaderSettings { CloseInput = true });
 
                     StringBuilder strBuild = new StringBuilder();
                     while (reader.Read())
@@ -340,6 +341,7 @@ namespace SharePointWorkflowLibrary1
                         strBuild.Append(reader.ReadOuterXml());
                         // Append all the XML to the string builder
                     }
+                    reader.Close();
                     String myString = strBuild.ToString();
                     // This reads the approval choice into str22 each time the item changes, before
                     // the if/else below evaluates. The two branch conditions are named rules kept
