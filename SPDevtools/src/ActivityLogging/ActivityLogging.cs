@@ -38,7 +38,6 @@ namespace ActivityLogging
         //
         protected override void CreateChildControls()
         {
-            DataSet ds = new DataSet();
             txt.Width = new Unit(50);
             dpl.Width = new Unit(100);
             txt.AutoPostBack = false;
@@ -48,7 +47,7 @@ namespace ActivityLogging
             // The list is reloaded from the database on every request, keyed by the signed-in
             // user's name; the data set must expose ActivityId and ActivityType columns or
             // DataBind throws.
-            ds = GetActivity(this.Page.User.Identity.Name.ToString());
+            DataSet ds = GetActivity(this.Page.User.Identity.Name);
 
             //Bind values to dropdownlist.
             dpl.DataSource = ds;
@@ -76,9 +75,7 @@ namespace ActivityLogging
             // Sends the selected item's text, not its ActivityId value, as @ActivityType.
             // SelectedItem is null when the list is empty: a user with no activities logs nothing.
             if (dpl.SelectedItem != null)
-                LogActivity(dpl.SelectedItem.Text, txt.Text, this.Page.User.Identity.Name.ToString());
-
-            Button lcButton = (Button)sender;
+                LogActivity(dpl.SelectedItem.Text, txt.Text, this.Page.User.Identity.Name);
 
         }
 
@@ -112,25 +109,21 @@ namespace ActivityLogging
             string SPName = "usp_GetActivity";
             DbCommand dbCommand = db.GetStoredProcCommand(SPName);
             db.AddInParameter(dbCommand, "@UserID", DbType.String, strUserID);
-            DataSet dataSet = null;
-
-            dataSet = db.ExecuteDataSet(dbCommand);
-
-            return dataSet;
+            return db.ExecuteDataSet(dbCommand);
         }
         //
         //   Create LogActivity method to insert activities done by user into LogActivity Table.
         //
-        private void LogActivity(string str1, string str2, string str3)
+        private void LogActivity(string strActivityType, string strActivityUnits, string strUserID)
         {
             Database db = DatabaseFactory.CreateDatabase("HealthcareDB");
             string SPName = "usp_LogActivity";
             DbCommand dbCommand = db.GetStoredProcCommand(SPName);
-            db.AddInParameter(dbCommand, "@ActivityType", DbType.String, str1);
+            db.AddInParameter(dbCommand, "@ActivityType", DbType.String, strActivityType);
             // The units text box is passed through as a string with no parsing, so an empty box
             // logs an empty string.
-            db.AddInParameter(dbCommand, "@ActivityUnits", DbType.String, str2);
-            db.AddInParameter(dbCommand, "@UserID", DbType.String, str3);
+            db.AddInParameter(dbCommand, "@ActivityUnits", DbType.String, strActivityUnits);
+            db.AddInParameter(dbCommand, "@UserID", DbType.String, strUserID);
 
             // call the stored procedure to insert the values into database.
             db.ExecuteNonQuery(dbCommand);

@@ -43,7 +43,7 @@ namespace HealthPrescription
             // data is fetched fresh at render time on every request, and nothing is kept in view
             // state.
             this.Controls.Clear();
-            GetPrescription(this.Page.User.Identity.Name.ToString());
+            GetPrescription(this.Page.User.Identity.Name);
 
             writer.AddAttribute(HtmlTextWriterAttribute.Width, "100%", true);
             writer.AddAttribute(HtmlTextWriterAttribute.Cellpadding, "3", true); //Create 100% width table with padding.
@@ -67,9 +67,7 @@ namespace HealthPrescription
             string SPName = "usp_GetPrescription";
             DbCommand dbCommand = db.GetStoredProcCommand(SPName);
             db.AddInParameter(dbCommand, "@UserID", DbType.String, strUserID);
-            DataSet dataSet = null;
-
-            dataSet = db.ExecuteDataSet(dbCommand);
+            DataSet dataSet = db.ExecuteDataSet(dbCommand);
 
             // When the procedure returns no result set the grid stays unbound and renders nothing.
             if (dataSet.Tables.Count > 0)

@@ -66,7 +66,7 @@ namespace SummaryReport
             //
             //   Call GetSummaryReport method to get the selected user information to the page.
             //
-            GetSummaryReport(this.Page.User.Identity.Name.ToString());
+            GetSummaryReport(this.Page.User.Identity.Name);
             // The labels are filled before being added to the control tree, so their text is
             // already set when they join it.
             base.CreateChildControls();
@@ -98,9 +98,7 @@ namespace SummaryReport
             string SPName = "usp_SummaryReport";
             DbCommand dbCommand = db.GetStoredProcCommand(SPName);
             db.AddInParameter(dbCommand, "@UserID", DbType.String, strUserID);
-            DataSet dataSet = null;
-
-            dataSet = db.ExecuteDataSet(dbCommand);
+            DataSet dataSet = db.ExecuteDataSet(dbCommand);
 
             // Everything below is skipped when the procedure returns no tables or no user row,
             // leaving every label empty and both grids unbound.
@@ -111,7 +109,7 @@ namespace SummaryReport
             Label2.Text = dataSet.Tables[0].Rows[0][0].ToString();
 
             Label3.Text = dataSet.Tables[0].Columns[1].ColumnName;
-            Label4.Text = dataSet.Tables[0].Rows[0][1].ToString().ToString();
+            Label4.Text = dataSet.Tables[0].Rows[0][1].ToString();
 
             Label5.Text = dataSet.Tables[0].Columns[2].ColumnName;
             Label6.Text = dataSet.Tables[0].Rows[0][2].ToString();
@@ -129,10 +127,9 @@ namespace SummaryReport
             Label12.Text = "Activities Done:";
             Label12.Font.Bold = true;
             Label12.Font.Size = 9;
-            Color c = new Color() ;
             ColorConverter cc = new ColorConverter();
             // Both section headings use this one parsed color.
-            c = (Color)cc.ConvertFromString("#1A5E56");
+            Color c = (Color)cc.ConvertFromString("#1A5E56");
             Label12.ForeColor = c;
             Label13.Text = "Vital Information:";
             Label13.Font.Bold = true;

@@ -45,7 +45,7 @@ namespace Vital
             // is not added twice; the data is then loaded in Render on every request.
             this.Controls.Clear();
             this.EnsureChildControls();
-            GetVital(this.Page.User.Identity.Name.ToString());
+            GetVital(this.Page.User.Identity.Name);
             gVital.RenderControl(writer);
         }
         public void GetVital( string UserID)
@@ -54,9 +54,7 @@ namespace Vital
             string SPName = "usp_GetVital";
             DbCommand dbCommand = db.GetStoredProcCommand(SPName);
             db.AddInParameter(dbCommand, "@UserID", DbType.String, UserID);
-            DataSet dataSet = null;
-
-            dataSet = db.ExecuteDataSet(dbCommand);
+            DataSet dataSet = db.ExecuteDataSet(dbCommand);
 
             // No result set leaves the grid unbound, so it renders empty.
             if (dataSet.Tables.Count > 0)
