@@ -54,29 +54,29 @@ namespace SharePointWorkflowLibrary1
         private System.Workflow.Activities.StateActivity InitialState;
 
         string strUserName = null;
-        String str1 = null;
-        String str2 = null;
-        String str3 = null;
-        String str4 = null;
-        String str5 = null;
-        String str6 = null;
-        String str7 = null;
-        String str8 = null;
-        String str9 = null;
-        String str10 = null;
-        String str11 = null;
-        String str12 = null;
-        String str13 = null;
-        String str14 = null;
-        String str15 = null;
-        String str16 = null;
-        String str17 = null;
-        String str18 = null;
-        String str19 = null;
-        String str20 = null;
-        String str21 = null;
+        String strName = null;
+        String strAddress = null;
+        String strCity = null;
+        String strState = null;
+        String strZip = null;
+        String strEmail = null;
+        String strPhone = null;
+        String strDOB = null;
+        String strGender = null;
+        String strMaritalStatus = null;
+        String strFeet = null;
+        String strWeight = null;
+        String strSystolicBP = null;
+        String strDiastolicBP = null;
+        String strTotalChol = null;
+        String strHDLChol = null;
+        String strMotivation = null;
+        String strPregnant = null;
+        String strInches = null;
+        String strGroup = null;
+        String strPriority = null;
         String str22 = null;
-        String str23 = null;
+        String strApprovalDate = null;
 
 
        
@@ -144,32 +144,33 @@ namespace SharePointWorkflowLibrary1
         // <summary>
         // This method logs the Enrollment data.
         // </summary>
-        // <param name="str1">Enrollment parameter.</param>
-        // <param name="str2">Enrollment parameter.</param>
-        // <param name="str3">Enrollment parameter.</param>
-        // <param name="str4">Enrollment parameter.</param>
-        // <param name="str5">Enrollment parameter.</param>
-        // <param name="str6">Enrollment parameter.</param>
-        // <param name="str7">Enrollment parameter.</param>
-        // <param name="str8">Enrollment parameter.</param>
-        // <param name="str9">Enrollment parameter.</param>
-        // <param name="str10">Enrollment parameter.</param>
-        // <param name="str18">Enrollment parameter.</param>
-        // <param name="str11">Enrollment parameter.</param>
-        // <param name="str19">Enrollment parameter.</param>
-        // <param name="str12">Enrollment parameter.</param>
-        // <param name="str13">Enrollment parameter.</param>
-        // <param name="str14">Enrollment parameter.</param>
-        // <param name="str15">Enrollment parameter.</param>
-        // <param name="str16">Enrollment parameter.</param>
-        // <param name="str17">Enrollment parameter.</param>
+        // <param name="strName">Enrollment parameter.</param>
+        // <param name="strAddress">Enrollment parameter.</param>
+        // <param name="strCity">Enrollment parameter.</param>
+        // <param name="strState">Enrollment parameter.</param>
+        // <param name="strZip">Enrollment parameter.</param>
+        // <param name="strEmail">Enrollment parameter.</param>
+        // <param name="strPhone">Enrollment parameter.</param>
+        // <param name="strDOB">Enrollment parameter.</param>
+        // <param name="strGender">Enrollment parameter.</param>
+        // <param name="strMaritalStatus">Enrollment parameter.</param>
+        // <param name="strPregnant">Enrollment parameter.</param>
+        // <param name="strFeet">Enrollment parameter.</param>
+        // <param name="strInches">Enrollment parameter.</param>
+        // <param name="strWeight">Enrollment parameter.</param>
+        // <param name="strSystolicBP">Enrollment parameter.</param>
+        // <param name="strDiastolicBP">Enrollment parameter.</param>
+        // <param name="strTotalChol">Enrollment parameter.</param>
+        // <param name="strHDLChol">Enrollment parameter.</param>
+        // <param name="strMotivation">Enrollment parameter.</param>
         // <param name="strUserName">Enrollment parameter.</param>
-        // <param name="str20">Enrollment parameter.</param>
-        // <param name="str21">Enrollment parameter.</param>
-        // <param name="str23">Enrollment parameter.</param>
-        private void LogEnrollmentData(String str1, String str2, String str3, String str4, String str5, String str6, String str7, String str8,
-            String str9, String str10, String str18, String str11, String str19, String str12, String str13,
-            String str14, String str15, String str16, String str17, String strUserName, String str20, String str21,String str23)
+        // <param name="strGroup">Enrollment parameter.</param>
+        // <param name="strPriority">Enrollment parameter.</param>
+        // <param name="strApprovalDate">Enrollment parameter.</param>
+        private void LogEnrollmentData(String strName, String strAddress, String strCity, String strState, String strZip,
+            String strEmail, String strPhone, String strDOB, String strGender, String strMaritalStatus, String strPregnant,
+            String strFeet, String strInches, String strWeight, String strSystolicBP, String strDiastolicBP, String strTotalChol,
+            String strHDLChol, String strMotivation, String strUserName, String strGroup, String strPriority,String strApprovalDate)
         {
             // Any failure in building or running the command is caught here. Its message is
             // written to a file and the failure is thrown on, so the workflow does not complete.
@@ -178,11 +179,11 @@ namespace SharePointWorkflowLibrary1
                 // Joins the address parts with commas in form order: address, city, state, zip.
                 // For example, "A","B","C","D" gives "A,B,C,D". A null part becomes an empty
                 // string.
-                StringBuilder sb = new StringBuilder(str2 + "," + str3 + "," + str4 + "," + str5);
+                StringBuilder sb = new StringBuilder(strAddress + "," + strCity + "," + strState + "," + strZip);
 
                 // Builds feet and inches as text. For example, "5" and "10" give 5'10" (the
                 // closing mark is a char appended to the string).
-                StringBuilder sbInchesFeet = new StringBuilder(str11 + "'" + str19 + '"');
+                StringBuilder sbInchesFeet = new StringBuilder(strFeet + "'" + strInches + '"');
 
 
                 // "HealthcareDB" must name a connection in the Enterprise Library data
@@ -195,25 +196,25 @@ namespace SharePointWorkflowLibrary1
 
                 // Parameter names must match those declared by usp_LogEnrollmentData. Every value
                 // is passed as a string, including dates and numbers.
-                dbSharePoint.AddInParameter(dCommand, "@Name", System.Data.DbType.String, str1);
+                dbSharePoint.AddInParameter(dCommand, "@Name", System.Data.DbType.String, strName);
                 dbSharePoint.AddInParameter(dCommand, "@Address", System.Data.DbType.String, sb.ToString());
-                dbSharePoint.AddInParameter(dCommand, "@Email", System.Data.DbType.String, str6);
-                dbSharePoint.AddInParameter(dCommand, "@Phone", System.Data.DbType.String, str7);
-                dbSharePoint.AddInParameter(dCommand, "@DOB", System.Data.DbType.String, str8);
-                dbSharePoint.AddInParameter(dCommand, "@Gender", System.Data.DbType.String, str9);
+                dbSharePoint.AddInParameter(dCommand, "@Email", System.Data.DbType.String, strEmail);
+                dbSharePoint.AddInParameter(dCommand, "@Phone", System.Data.DbType.String, strPhone);
+                dbSharePoint.AddInParameter(dCommand, "@DOB", System.Data.DbType.String, strDOB);
+                dbSharePoint.AddInParameter(dCommand, "@Gender", System.Data.DbType.String, strGender);
                 dbSharePoint.AddInParameter(dCommand, "@AccountName", System.Data.DbType.String, strUserName);
-                dbSharePoint.AddInParameter(dCommand, "@MaritalStatus", System.Data.DbType.String, str10);
-                dbSharePoint.AddInParameter(dCommand, "@isPregnant", System.Data.DbType.String, str18);
+                dbSharePoint.AddInParameter(dCommand, "@MaritalStatus", System.Data.DbType.String, strMaritalStatus);
+                dbSharePoint.AddInParameter(dCommand, "@isPregnant", System.Data.DbType.String, strPregnant);
                 dbSharePoint.AddInParameter(dCommand, "@Height", System.Data.DbType.String, sbInchesFeet.ToString());
-                dbSharePoint.AddInParameter(dCommand, "@Weight", System.Data.DbType.String, str12);
-                dbSharePoint.AddInParameter(dCommand, "@SystolicBP", System.Data.DbType.String, str13);
-                dbSharePoint.AddInParameter(dCommand, "@DiastolicBP", System.Data.DbType.String, str14);
-                dbSharePoint.AddInParameter(dCommand, "@TotalChol", System.Data.DbType.String, str15);
-                dbSharePoint.AddInParameter(dCommand, "@HDLChol", System.Data.DbType.String, str16);
-                dbSharePoint.AddInParameter(dCommand, "@Motivation", System.Data.DbType.String, str17);
-                dbSharePoint.AddInParameter(dCommand, "@Group", System.Data.DbType.String, str20);
-                dbSharePoint.AddInParameter(dCommand, "@Priority", System.Data.DbType.String, str21);
-                dbSharePoint.AddInParameter(dCommand, "@DateModified", System.Data.DbType.String, str23);
+                dbSharePoint.AddInParameter(dCommand, "@Weight", System.Data.DbType.String, strWeight);
+                dbSharePoint.AddInParameter(dCommand, "@SystolicBP", System.Data.DbType.String, strSystolicBP);
+                dbSharePoint.AddInParameter(dCommand, "@DiastolicBP", System.Data.DbType.String, strDiastolicBP);
+                dbSharePoint.AddInParameter(dCommand, "@TotalChol", System.Data.DbType.String, strTotalChol);
+                dbSharePoint.AddInParameter(dCommand, "@HDLChol", System.Data.DbType.String, strHDLChol);
+                dbSharePoint.AddInParameter(dCommand, "@Motivation", System.Data.DbType.String, strMotivation);
+                dbSharePoint.AddInParameter(dCommand, "@Group", System.Data.DbType.String, strGroup);
+                dbSharePoint.AddInParameter(dCommand, "@Priority", System.Data.DbType.String, strPriority);
+                dbSharePoint.AddInParameter(dCommand, "@DateModified", System.Data.DbType.String, strApprovalDate);
 
                  dbSharePoint.ExecuteNonQuery(dCommand);
 
@@ -223,7 +224,7 @@ namespace SharePointWorkflowLibrary1
                 // Like FileWriter, this appends the message to the file.
                 FileStream f = new FileStream(@"C:\sample.txt", FileMode.Append, FileAccess.Write);
                 StreamWriter sw = new StreamWriter(f);
-                sw.WriteLine(e.Message.ToString());
+                sw.WriteLine(e.Message);
                 sw.Close();
                 f.Close();
                 throw;
@@ -249,7 +250,6 @@ namespace SharePointWorkflowLibrary1
             // as listItem and file, must not be used after this block.
             using (SPSite site = new SPSite(workflowProperties.SiteId))
             {
-                string strSiteURL = site.Url.ToString();
                 using (SPWeb web = site.OpenWeb(workflowProperties.WebId))
                 {
                     // The workflow item is expected to be a document, such as a form file.
@@ -258,7 +258,7 @@ namespace SharePointWorkflowLibrary1
                     SPListItem listItem = web.Lists[workflowProperties.ListId].GetItemById(workflowProperties.ItemId);
                     SPFile file = listItem.File;
 
-                    XmlReader reader = XmlReader.Create((Stream)file.OpenBinaryStream(), new XmlReaderSettings { CloseInput = true });
+                    XmlReader reader = XmlReader.Create(file.OpenBinaryStream(), new XmlReaderSettings { CloseInput = true });
 
                     StringBuilder strBuild = new StringBuilder();
                     // ReadOuterXml consumes the whole element it is positioned on, so the root
@@ -271,31 +271,31 @@ namespace SharePointWorkflowLibrary1
                         // Append all the XML to the string builder
                     }
                     reader.Close();
-                    String mystring = strBuild.ToString();
+                    String strFormXml = strBuild.ToString();
                     // Each offset below is the character count of its own start tag. Keep the two
                     // in step when renaming a field.
-                    str1 = GetValueFromString("<my:txtName>", "</my:txtName>", mystring, 12);
-                    str2 = GetValueFromString("<my:txtAddress>", "</my:txtAddress>", mystring, 15);
-                    str3 = GetValueFromString("<my:txtCity>", "</my:txtCity>", mystring, 12);
-                    str4 = GetValueFromString("<my:txtState>", "</my:txtState>", mystring, 13);
-                    str5 = GetValueFromString("<my:txtZip>", "</my:txtZip>", mystring, 11);
-                    str6 = GetValueFromString("<my:txtEmail>", "</my:txtEmail>", mystring, 13);
-                    str7 = GetValueFromString("<my:txtPhone>", "</my:txtPhone>", mystring, 13);
-                    str8 = GetValueFromString("<my:dtDOB>", "</my:dtDOB>", mystring, 10);
-                    str9 = GetValueFromString("<my:optGender>", "</my:optGender>", mystring, 14);
-                    str10 = GetValueFromString("<my:optMarital>", "</my:optMarital>", mystring, 15);
-                    str18 = GetValueFromString("<my:lstPregnant>", "</my:lstPregnant>", mystring, 16);
-                    str11 = GetValueFromString("<my:txtFeet>", "</my:txtFeet>", mystring, 12);
-                    str19= GetValueFromString("<my:txtInches>", "</my:txtInches>", mystring, 14);
-                    str12 = GetValueFromString("<my:txtWeight>", "</my:txtWeight>", mystring, 14);
-                    str13 = GetValueFromString("<my:txtHighBP>", "</my:txtHighBP>", mystring, 14);
-                    str14 = GetValueFromString("<my:txtLowBP>", "</my:txtLowBP>", mystring, 13);
-                    str15 = GetValueFromString("<my:txtTotChLevel>", "</my:txtTotChLevel>", mystring, 18);
-                    str16 = GetValueFromString("<my:txtHDLLevel>", "</my:txtHDLLevel>", mystring, 16);
-                    str17 = GetValueFromString("<my:txtMotivation>", "</my:txtMotivation>", mystring, 18);
-                    str20 = GetValueFromString("<my:txtGroup>", "</my:txtGroup>", mystring, 13);
-                    str21 = GetValueFromString("<my:txtPriority>", "</my:txtPriority>", mystring, 16);
-                    str23 = GetValueFromString("<my:dtApproval>", "</my:dtApproval>", mystring, 15);
+                    strName = GetValueFromString("<my:txtName>", "</my:txtName>", strFormXml, 12);
+                    strAddress = GetValueFromString("<my:txtAddress>", "</my:txtAddress>", strFormXml, 15);
+                    strCity = GetValueFromString("<my:txtCity>", "</my:txtCity>", strFormXml, 12);
+                    strState = GetValueFromString("<my:txtState>", "</my:txtState>", strFormXml, 13);
+                    strZip = GetValueFromString("<my:txtZip>", "</my:txtZip>", strFormXml, 11);
+                    strEmail = GetValueFromString("<my:txtEmail>", "</my:txtEmail>", strFormXml, 13);
+                    strPhone = GetValueFromString("<my:txtPhone>", "</my:txtPhone>", strFormXml, 13);
+                    strDOB = GetValueFromString("<my:dtDOB>", "</my:dtDOB>", strFormXml, 10);
+                    strGender = GetValueFromString("<my:optGender>", "</my:optGender>", strFormXml, 14);
+                    strMaritalStatus = GetValueFromString("<my:optMarital>", "</my:optMarital>", strFormXml, 15);
+                    strPregnant = GetValueFromString("<my:lstPregnant>", "</my:lstPregnant>", strFormXml, 16);
+                    strFeet = GetValueFromString("<my:txtFeet>", "</my:txtFeet>", strFormXml, 12);
+                    strInches= GetValueFromString("<my:txtInches>", "</my:txtInches>", strFormXml, 14);
+                    strWeight = GetValueFromString("<my:txtWeight>", "</my:txtWeight>", strFormXml, 14);
+                    strSystolicBP = GetValueFromString("<my:txtHighBP>", "</my:txtHighBP>", strFormXml, 14);
+                    strDiastolicBP = GetValueFromString("<my:txtLowBP>", "</my:txtLowBP>", strFormXml, 13);
+                    strTotalChol = GetValueFromString("<my:txtTotChLevel>", "</my:txtTotChLevel>", strFormXml, 18);
+                    strHDLChol = GetValueFromString("<my:txtHDLLevel>", "</my:txtHDLLevel>", strFormXml, 16);
+                    strMotivation = GetValueFromString("<my:txtMotivation>", "</my:txtMotivation>", strFormXml, 18);
+                    strGroup = GetValueFromString("<my:txtGroup>", "</my:txtGroup>", strFormXml, 13);
+                    strPriority = GetValueFromString("<my:txtPriority>", "</my:txtPriority>", strFormXml, 16);
+                    strApprovalDate = GetValueFromString("<my:dtApproval>", "</my:dtApproval>", strFormXml, 15);
                  
 
                     // Saves the flattened form XML before the database call, so the last form
@@ -305,14 +305,13 @@ namespace SharePointWorkflowLibrary1
                     Directory.CreateDirectory(strLogFolder);
                     FileStream f = new FileStream(Path.Combine(strLogFolder, "Log2.xml"), FileMode.Create, FileAccess.Write);
                     StreamWriter sw = new StreamWriter(f);
-                    sw.WriteLine(mystring.ToString());
+                    sw.WriteLine(strFormXml);
                     sw.Close();
                     f.Close();
-                    // Argument order must follow the parameter list exactly. str18 and str19 sit
-                    // between the lower-numbered values, not at the end.
-                    LogEnrollmentData(str1, str2, str3, str4, str5, str6, str7, str8,
-                str9, str10, str18, str11, str19, str12, str13, str14, str15,
-                str16, str17, strUserName, str20, str21,str23);
+                    // Argument order must follow the parameter list exactly.
+                    LogEnrollmentData(strName, strAddress, strCity, strState, strZip, strEmail, strPhone, strDOB,
+                strGender, strMaritalStatus, strPregnant, strFeet, strInches, strWeight, strSystolicBP,
+                strDiastolicBP, strTotalChol, strHDLChol, strMotivation, strUserName, strGroup, strPriority,strApprovalDate);
                 }
             }
         }
@@ -326,13 +325,12 @@ namespace SharePointWorkflowLibrary1
             FileWriter("Workflow Changed");
             using (SPSite site = new SPSite(workflowProperties.SiteId))
             {
-                string strSiteURL = site.Url.ToString();
                 using (SPWeb web = site.OpenWeb(workflowProperties.WebId))
                 {
                     SPListItem listItem = web.Lists[workflowProperties.ListId].GetItemById(workflowProperties.ItemId);
                     SPFile file = listItem.File;
 
-                    XmlReader reader = XmlReader.Create((Stream)file.OpenBinaryStream(), new XmlReaderSettings { CloseInput = true });
+                    XmlReader reader = XmlReader.Create(file.OpenBinaryStream(), new XmlReaderSettings { CloseInput = true });
 
                     StringBuilder strBuild = new StringBuilder();
                     while (reader.Read())
@@ -342,11 +340,11 @@ namespace SharePointWorkflowLibrary1
                         // Append all the XML to the string builder
                     }
                     reader.Close();
-                    String myString = strBuild.ToString();
+                    String strFormXml = strBuild.ToString();
                     // This reads the approval choice into str22 each time the item changes, before
                     // the if/else below evaluates. The two branch conditions are named rules kept
-                    // outside this file.
-                    str22 = GetValueFromString("<my:optApproval>", "</my:optApproval>", myString, 16);
+                    // outside this file, in Workflow1.rules, which reads str22 by its name.
+                    str22 = GetValueFromString("<my:optApproval>", "</my:optApproval>", strFormXml, 16);
                 }
             }
         }
@@ -358,7 +356,7 @@ namespace SharePointWorkflowLibrary1
         private void RejectedCodeActivity_ExecuteCode(object sender, EventArgs e)
         {
             FileWriter("Form Rejected");
-  }
+        }
 
         [System.Diagnostics.DebuggerNonUserCode]
         private void InitializeComponent()
